@@ -1,0 +1,12 @@
+namespace Borland.Delphi {
+    using System.Security.Cryptography;
+    using Borland.Delphi;
+    
+    /// <summary>
+    /// Single hook with no arguments and no result; implementers decide what BeforeFree does.
+    /// </summary>
+    public interface IFreeNotify {
+        
+        void BeforeFree();
+    }
+}

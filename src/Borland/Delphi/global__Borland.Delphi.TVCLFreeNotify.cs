@@ -1,0 +1,10 @@
+namespace Borland.Delphi {
+    using System;
+    using System.Security.Cryptography;
+    
+    /// <summary>
+    /// Receives the instance and returns nothing. The VCLFreeNotify field stays null until
+    /// something assigns it.
+    /// </summary>
+    public delegate void TVCLFreeNotify(Object AInstance);
+}

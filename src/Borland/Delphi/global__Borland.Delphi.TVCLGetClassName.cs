@@ -1,0 +1,9 @@
+namespace Borland.Delphi {
+    using System;
+    using System.Security.Cryptography;
+    
+    /// <summary>
+    /// Gets a Type and a suggested name and returns the name to use.
+    /// </summary>
+    public delegate string TVCLGetClassName(System.Type AType, string ASuggestedName);
+}
