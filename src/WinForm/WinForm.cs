@@ -189,8 +189,9 @@ namespace WinForm {
         private void Button3_Click(object sender, System.EventArgs e) {
             string text;
             System.Windows.Forms.IDataObject iData = System.Windows.Forms.Clipboard.GetDataObject();
-            // autoConvert true also accepts clipboard data that can be converted to text.
-            if (iData.GetDataPresent(System.Windows.Forms.DataFormats.Text, true)) {
+            // autoConvert true also accepts clipboard data that can be converted to text. Mono
+            // gives no data object at all for an empty clipboard.
+            if (iData != null && iData.GetDataPresent(System.Windows.Forms.DataFormats.Text, true)) {
                 text = iData.GetData(System.Windows.Forms.DataFormats.Text, true).ToString();
             } else {
                 System.Windows.Forms.MessageBox.Show("No available data in clipboard.");
