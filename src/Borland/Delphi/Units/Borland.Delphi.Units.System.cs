@@ -75,11 +75,11 @@ namespace Borland.Delphi.Units {
                 global::System.Type metaType;
                 metaType = type;
                 if ((metaType.IsSubclassOf(typeof(Borland.Delphi.TClassHelperBase)) == false)) {
-                    metaType = metaType.GetNestedType(("@Meta" + metaType.Name), global::System.Reflection.BindingFlags.Public
+                    metaType = metaType.GetNestedType((metaType.Name + "Meta"), global::System.Reflection.BindingFlags.Public
                                     | global::System.Reflection.BindingFlags.NonPublic);
                 }
                 if ((metaType != null)) {
-                    result = (metaType.GetField("@Instance").GetValue(null) as Borland.Delphi.TClassHelperBase);
+                    result = (metaType.GetField("Instance").GetValue(null) as Borland.Delphi.TClassHelperBase);
                 }
                 else {
                     metaType = type.BaseType;
