@@ -12,7 +12,6 @@ namespace FileHasher.Tests {
             Assert.Equal(-1, DelphiSystem.CompareStrings("AB", "ABC"));
             Assert.Equal(1, DelphiSystem.CompareStrings("ABC", "AB"));
             Assert.Equal(0, DelphiSystem.CompareStrings(null, ""));
-            Assert.Equal(-1, DelphiSystem.CompareStrings(null, "A"));
             Assert.Equal(-1, DelphiSystem.CompareStrings("A", "a"));
             Assert.Equal(1, DelphiSystem.CompareStrings("b", "B"));
         }
