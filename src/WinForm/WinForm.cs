@@ -150,9 +150,12 @@ namespace WinForm {
                 // ComputeHash reads the stream to its end, so the stream must stay open until this
                 // returns. An MD5 digest is always 16 bytes, which the fixed loop bounds below
                 // rely on.
-                Record.bufferout = md5Hasher.ComputeHash(fs);
-                Borland.Delphi.TObjectHelper.Free(md5Hasher);
-                Borland.Delphi.TObjectHelper.Free(fs);
+                try {
+                    Record.bufferout = md5Hasher.ComputeHash(fs);
+                    Borland.Delphi.TObjectHelper.Free(md5Hasher);
+                } finally {
+                    Borland.Delphi.TObjectHelper.Free(fs);
+                }
                 System.Text.StringBuilder bob = new System.Text.StringBuilder();
                 i = 0;
                 // Each byte becomes two upper-case hex digits, e.g. 0x0A gives "0A". Button3_Click
