@@ -152,8 +152,8 @@ namespace WinForm {
                 // rely on.
                 try {
                     Record.bufferout = md5Hasher.ComputeHash(fs);
-                    Borland.Delphi.TObjectHelper.Free(md5Hasher);
                 } finally {
+                    Borland.Delphi.TObjectHelper.Free(md5Hasher);
                     Borland.Delphi.TObjectHelper.Free(fs);
                 }
                 System.Text.StringBuilder bob = new System.Text.StringBuilder();
