@@ -1,7 +1,4 @@
 namespace Borland.Delphi {
-    using System.Security.Cryptography;
-    using Borland.Delphi;
-    
     /// <summary>
     /// Single hook with no arguments and no result; implementers decide what BeforeFree does.
     /// </summary>

@@ -1,8 +1,6 @@
 namespace Borland.Delphi {
     using System.Reflection;
     using System.Runtime.InteropServices;
-    using System.Security.Cryptography;
-    using Borland.Delphi;
     
     public interface IProxySystemSupport {
         

@@ -1,6 +1,5 @@
 namespace Borland.Delphi {
     using System;
-    using System.Security.Cryptography;
     
     /// <summary>
     /// Receives the instance and returns nothing. The VCLFreeNotify field stays null until

@@ -1,6 +1,5 @@
 namespace Borland.Delphi {
     using System;
-    using System.Security.Cryptography;
     
     /// <summary>
     /// Gets a Type and a suggested name and returns the name to use.

@@ -1,6 +1,4 @@
 namespace Borland.Delphi {
-    using System.Security.Cryptography;
-    
     /// <summary>
     /// Takes no arguments and returns nothing. OnProcessExit holds one of these and stays null
     /// until assigned.

@@ -1,6 +1,5 @@
 namespace FileHasher.NET.Units.FileHasher {
     using System;
-    using System.Security.Cryptography;
     using System.Windows.Forms;
     using Borland.Delphi;
 
