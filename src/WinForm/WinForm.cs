@@ -247,8 +247,7 @@ namespace WinForm {
         /// unchecked.
         /// </summary>
         private static int ReadInt32(ref HashBuffer buffer, byte offset) {
-            int result = buffer.bufferout[offset] + (buffer.bufferout[offset + 1] << 8) + (buffer.bufferout[offset + 2] << 16) + (buffer.bufferout[offset + 3] << 24);
-            return result;
+            return buffer.bufferout[offset] + (buffer.bufferout[offset + 1] << 8) + (buffer.bufferout[offset + 2] << 16) + (buffer.bufferout[offset + 3] << 24);
         }
         /// <summary>
         /// Class-reference helper for TWinForm. CreateInstance builds a new form.
@@ -269,9 +268,7 @@ namespace WinForm {
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWinForm).TypeHandle);
             }
             public virtual object CreateInstance() {
-                object result;
-                result = new TWinForm();
-                return result;
+                return new TWinForm();
             }
         }
     }

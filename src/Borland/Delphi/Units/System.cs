@@ -30,34 +30,33 @@ namespace Borland.Delphi.Units {
         /// MonthDays is assigned before InitializeSystem runs.
         /// </summary>
         static System() {
-            ushort[][] ptr0 = new ushort[][] {
+            MonthDays = new ushort[][] {
                     new ushort[] {
-                            ((ushort)(31)),
-                            ((ushort)(28)),
-                            ((ushort)(31)),
-                            ((ushort)(30)),
-                            ((ushort)(31)),
-                            ((ushort)(30)),
-                            ((ushort)(31)),
-                            ((ushort)(31)),
-                            ((ushort)(30)),
-                            ((ushort)(31)),
-                            ((ushort)(30)),
-                            ((ushort)(31))},
+                            31,
+                            28,
+                            31,
+                            30,
+                            31,
+                            30,
+                            31,
+                            31,
+                            30,
+                            31,
+                            30,
+                            31},
                     new ushort[] {
-                            ((ushort)(31)),
-                            ((ushort)(29)),
-                            ((ushort)(31)),
-                            ((ushort)(30)),
-                            ((ushort)(31)),
-                            ((ushort)(30)),
-                            ((ushort)(31)),
-                            ((ushort)(31)),
-                            ((ushort)(30)),
-                            ((ushort)(31)),
-                            ((ushort)(30)),
-                            ((ushort)(31))}};
-            MonthDays = ptr0;
+                            31,
+                            29,
+                            31,
+                            30,
+                            31,
+                            30,
+                            31,
+                            31,
+                            30,
+                            31,
+                            30,
+                            31}};
             InitializeSystem();
         }
         internal static void InitMetaTypeMap() {
@@ -132,9 +131,7 @@ namespace Borland.Delphi.Units {
         internal static int GetMessageID(Object Obj) {
             global::System.Reflection.FieldInfo fieldInfo;
             fieldInfo = Obj.GetType().GetFields()[0];
-            int result;
-            result = ((int)(fieldInfo.GetValue(Obj)));
-            return result;
+            return ((int)(fieldInfo.GetValue(Obj)));
         }
         /// <summary>
         /// Null counts as length 0.
@@ -143,7 +140,7 @@ namespace Borland.Delphi.Units {
             int result;
             result = 0;
             if ((Dest != null)) {
-                result = Dest?.Length ?? 0;
+                result = Dest.Length;
             }
             return result;
         }
