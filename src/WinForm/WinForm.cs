@@ -156,17 +156,17 @@ namespace WinForm {
                     Borland.Delphi.TObjectHelper.Free(md5Hasher);
                     Borland.Delphi.TObjectHelper.Free(fs);
                 }
-                System.Text.StringBuilder bob = new System.Text.StringBuilder();
+                System.Text.StringBuilder builder = new System.Text.StringBuilder();
                 i = 0;
                 // Each byte becomes two upper-case hex digits, e.g. 0x0A gives "0A". Button3_Click
                 // upper-cases clipboard text to match this format.
                 do {
-                    bob.Append(Record.bufferout[i].ToString("X2"));
+                    builder.Append(Record.bufferout[i].ToString("X2"));
                     i += 1;
                 } while (i != 16);
-                TextBox1.Text = bob.ToString();
+                TextBox1.Text = builder.ToString();
                 // Empties the builder.
-                bob.Remove(0, bob.Length);
+                builder.Remove(0, builder.Length);
                 i = 0;
                 // Offsets 0, 4, 8 and 12 (i << 2) split the 16 bytes into four integers.
                 do {
@@ -174,7 +174,7 @@ namespace WinForm {
                     i += 1;
                 } while (i != 4);
                 TextBox2.Lines = LineTable;
-                Borland.Delphi.TObjectHelper.Free(bob);
+                Borland.Delphi.TObjectHelper.Free(builder);
                 // Compare stays disabled until a hash has been produced.
                 Button3.Enabled = true;
                 Label1.Text = System.IO.Path.GetFileName(OpenFileDialog1.FileName);
